@@ -197,14 +197,14 @@ namespace WindowsFormsApplication1
 					totalDirs += GetDirectoryCountOfASingleDirectory ((string)(sourcePaths.Items[i]));
 				}
 
-			for (int  i = 0; i < sourcePaths.Items.Count; i++)
+			for (int  i = 0; i < sourcePaths.Items.Count && !bckThread.CancellationPending; i++)
 				if (sourcePaths.GetItemChecked (i)) {
 					bool  firstTime = radioFull.Checked;
           
 					string  srcDirPath = (string)(sourcePaths.Items[i]);
-					string  srcDirName = srcDirPath.Substring (2);
+					string  srcDirName = srcDirPath.Substring (Path.GetPathRoot (srcDirPath).Length - 1);
 					string  tgtDirPath = labelTarget.Text + srcDirName;
-					if (!File.Exists (tgtDirPath + "\\\\backup.xml")) {
+					if (!File.Exists (Path.Combine (tgtDirPath, "backup.xml"))) {
 						strCurDirectory = m_ResourceManager.GetString ("doFull") + (string)(sourcePaths.Items[i]);
 						bckThread.ReportProgress ((int)((100 * numDirs) / totalDirs));
 						firstTime = true;
@@ -213,13 +213,13 @@ namespace WindowsFormsApplication1
 						bckThread.ReportProgress ((int)((100 * numDirs) / totalDirs));
 					}
 
-					string  arguments = string.Format ("/statefile=\"{0}\\backup.xml\" {1} /recursive /skipdenied /y \"{2}\" \"{3}\"",
-                                                                  tgtDirPath, (firstTime ? "/full" : "/incremental"), EscapeQuotedArgument (srcDirPath), EscapeQuotedArgument (tgtDirPath));
+					string  arguments = string.Format ("/statefile=\"{0}\" {1} /recursive /skipdenied /y \"{2}\" \"{3}\"",
+                                                                  Path.Combine (tgtDirPath, "backup.xml"), (firstTime ? "/full" : "/incremental"), EscapeQuotedArgument (srcDirPath), EscapeQuotedArgument (tgtDirPath));
 
 					Process  proc = new Process ();
 					proc.StartInfo = new ProcessStartInfo ();
 					proc.StartInfo.Arguments = arguments;
-					proc.StartInfo.FileName = strHoboPath + "\\hobocopy.exe";
+					proc.StartInfo.FileName = Path.Combine (strHoboPath, "hobocopy.exe");
 					proc.StartInfo.UseShellExecute = false;
 					proc.StartInfo.RedirectStandardOutput = true;
 					proc.StartInfo.CreateNoWindow = true;
@@ -276,8 +276,8 @@ namespace WindowsFormsApplication1
 		{
 			long          dirCount = 0;
 			
-			dir = dir.TrimEnd ('\\');
-			dir += "\\";
+			dir = dir.TrimEnd (Path.DirectorySeparatorChar);
+			dir += Path.DirectorySeparatorChar;
     
 			// Get all entries in the current dir.
 			string[]      entries = Directory.GetFileSystemEntries (dir);
