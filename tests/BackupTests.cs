@@ -41,7 +41,7 @@ namespace HoboGui.Tests
 				Assert.True (File.Exists (Copy (target, second, "c.txt")));
 				Assert.True (File.Exists (Copy (target, second, "backup.xml")));
 				Assert.False (Directory.Exists (target + skipped));
-				Assert.Equal (HoboGui.backupDone, form.Controls.OfType<StatusStrip> ().Single ().Items["pbLabel"].Text);
+				Assert.Equal (HoboGui.backupDone, Ui.Get<StatusStrip> (form, "statusStrip1").Items["pbLabel"].Text);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace HoboGui.Tests
 			string  target = Ui.NewFolder (), first = Ui.NewFolder ("a.txt"), second = Ui.NewFolder ("b.txt"), third = Ui.NewFolder ("c.txt");
 			using (hoboForm form = Start (target, first, second, third)) {
 				Button  backup = Ui.Get<Button> (form, "butBackup");
-				ToolStripItem  label = form.Controls.OfType<StatusStrip> ().Single ().Items["pbLabel"];
+				ToolStripItem  label = Ui.Get<StatusStrip> (form, "statusStrip1").Items["pbLabel"];
 				Ui.MouseUp (backup);
 				Ui.Pump (() => label.Text.StartsWith (HoboGui.doFull));
 				Ui.MouseUp (backup);

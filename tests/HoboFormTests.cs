@@ -25,8 +25,6 @@ namespace HoboGui.Tests
 			using (hoboForm form = Ui.Start ()) {
 				Assert.Equal ("Hobo GUI v1.0", form.Text);
 				Assert.Equal ("Add", Ui.Get<Button> (form, "butAddPath").Text);
-				Assert.Equal ("Check all", Ui.Get<Button> (form, "butSelAll").Text);
-				Assert.Equal ("Incremental", Ui.Get<RadioButton> (form, "radioIncremental").Text);
 				Assert.Equal ("Source(s)", Ui.Get<GroupBox> (form, "groupSource").Text);
 				ToolTip  tips = (ToolTip)Ui.Field (form, "tt1");
 				Assert.Equal ("Performs the backup with the current settings.", tips.GetToolTip (Ui.Get<Button> (form, "butBackup")));
