@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using WindowsFormsApplication1;
 using Xunit;
@@ -45,6 +46,33 @@ namespace HoboGui.Tests
 			}
 		}
 
+		[DllImport ("libc")]
+		static extern int chmod (string path, int mode);
+
+		[DllImport ("libc")]
+		static extern int seteuid (int uid);
+
+		[Fact]
+		public void BackupSkipsFoldersThatMayNotBeRead ()
+		{
+			string  target = Ui.NewFolder (), source = Ui.NewFolder ("a.txt", "denied/b.txt", "sub/c.txt");
+			chmod (Path.Combine (source, "denied"), 0);
+			chmod (target, Convert.ToInt32 ("777", 8));
+			using (hoboForm form = Start (target, source)) {
+				// root may read any folder: where the tests run as root, the backup runs as nobody
+				seteuid (65534);
+				try {
+					Ui.Backup (form);
+				} finally {
+					seteuid (0);
+				}
+				Assert.True (File.Exists (Copy (target, source, "a.txt")));
+				Assert.True (File.Exists (Copy (target, source, "sub/c.txt")));
+				Assert.False (File.Exists (Copy (target, source, "denied/b.txt")));
+				Assert.Equal (HoboGui.backupDone, Ui.Get<StatusStrip> (form, "statusStrip1").Items["pbLabel"].Text);
+			}
+		}
+
 		[Fact]
 		public void IncrementalCopiesOnlyWhatChangedSinceTheLastBackup ()
 		{
@@ -63,7 +91,7 @@ namespace HoboGui.Tests
 		}
 
 		[Fact]
-		public void BackupWithoutHoboShowsHelpAndRunsNothing ()
+		public void BackupWithoutHoboRunsNothingAndSaysWhy ()
 		{
 			string  target = Ui.NewFolder (), source = Ui.NewFolder ("a.txt");
 			using (hoboForm form = Ui.Start ()) {
@@ -77,6 +105,11 @@ namespace HoboGui.Tests
 				});
 				Assert.Contains (HoboGui.helpHoboMissing, texts);
 				Assert.Equal ("Backup", backup.Text);
+
+				// a Hobo folder without hobocopy.exe: the error is shown, not backupDone
+				Ui.ChooseFolder (Ui.Get<Button> (form, "butFindHobo"), Ui.NewFolder ());
+				Ui.Backup (form);
+				Assert.Contains ("hobocopy.exe", Ui.Get<StatusStrip> (form, "statusStrip1").Items["pbLabel"].Text);
 				Assert.Empty (Directory.GetFileSystemEntries (target));
 			}
 		}
@@ -96,6 +129,7 @@ namespace HoboGui.Tests
 				Assert.True (File.Exists (Copy (target, first, "a.txt")));
 				Assert.False (Directory.Exists (target + second));
 				Assert.False (Directory.Exists (target + third));
+				Assert.Equal (HoboGui.backupCancelled, label.Text);
 			}
 		}
 	}

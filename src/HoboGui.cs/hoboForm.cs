@@ -241,13 +241,20 @@ namespace WindowsFormsApplication1
 					proc.WaitForExit ();
 					proc.Close ();
 				}
+			e.Cancel = bckThread.CancellationPending;
 		}
 
 		private void bckThread_RunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e)
 		{
 			butBackup.Text = "Backup";
-			pbBackup.Value = 100;
-			pbLabel.Text = m_ResourceManager.GetString ("backupDone");
+			if (e.Error != null)
+				pbLabel.Text = e.Error.Message;
+			else if (e.Cancelled)
+				pbLabel.Text = m_ResourceManager.GetString ("backupCancelled");
+			else {
+				pbBackup.Value = 100;
+				pbLabel.Text = m_ResourceManager.GetString ("backupDone");
+			}
 		}
 
 		private void bckThread_ProgressChanged (object sender, ProgressChangedEventArgs e)
@@ -279,8 +286,13 @@ namespace WindowsFormsApplication1
 			dir = dir.TrimEnd (Path.DirectorySeparatorChar);
 			dir += Path.DirectorySeparatorChar;
     
-			// Get all entries in the current dir.
-			string[]      entries = Directory.GetFileSystemEntries (dir);
+			// Get all entries in the current dir; one that may not be read is skipped, as hobocopy /skipdenied does.
+			string[]      entries;
+			try {
+				entries = Directory.GetFileSystemEntries (dir);
+			} catch (UnauthorizedAccessException) {
+				return dirCount;
+			}
 
 			foreach (string d in entries)
 				if (Directory.Exists (d))

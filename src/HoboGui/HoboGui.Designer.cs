@@ -60,6 +60,15 @@ namespace HoboGui {
 		}
 		
 		/// <summary>
+		///   Looks up a localized string similar to Backup cancelled..
+		/// </summary>
+		internal static string backupCancelled {
+			get {
+				return ResourceManager.GetString("backupCancelled", resourceCulture);
+			}
+		}
+		
+		/// <summary>
 		///   Looks up a localized string similar to Backup completed, you may cancel or quit this window..
 		/// </summary>
 		internal static string backupDone {

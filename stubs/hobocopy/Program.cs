@@ -54,7 +54,14 @@ namespace HoboCopy
 		static void Copy (string source, string target)
 		{
 			Directory.CreateDirectory (target);
-			foreach (string file in Directory.GetFiles (source))
+			string[]  files;
+			try {
+				files = Directory.GetFiles (source);
+			} catch (UnauthorizedAccessException) when (skipDenied) {
+				Console.WriteLine ("Skipped directory {0}", source);
+				return;
+			}
+			foreach (string file in files)
 				if (File.GetLastWriteTimeUtc (file) > since)
 					try {
 						File.Copy (file, Path.Combine (target, Path.GetFileName (file)), overwrite);
