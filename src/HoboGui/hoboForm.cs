@@ -205,11 +205,11 @@ namespace WindowsFormsApplication1
 					string  srcDirName = srcDirPath.Substring (Path.GetPathRoot (srcDirPath).Length - 1);
 					string  tgtDirPath = labelTarget.Text + srcDirName;
 					if (!File.Exists (Path.Combine (tgtDirPath, "backup.xml"))) {
-						strCurDirectory = m_ResourceManager.GetString ("doFull") + (string)(sourcePaths.Items[i]);
+						strCurDirectory = m_ResourceManager.GetString ("doFull") + srcDirPath;
 						bckThread.ReportProgress ((int)((100 * numDirs) / totalDirs));
 						firstTime = true;
 					} else {
-						strCurDirectory = m_ResourceManager.GetString ("prepDir") + (string)(sourcePaths.Items[i]);
+						strCurDirectory = m_ResourceManager.GetString ("prepDir") + srcDirPath;
 						bckThread.ReportProgress ((int)((100 * numDirs) / totalDirs));
 					}
 
